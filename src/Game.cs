@@ -116,13 +116,13 @@ namespace Core
             // This pass must run after the dashes, since it reads the Head values they just set.
             foreach (var outer in diskArray)
             {
-                Boolean collisionIndicator = false;
                 if (outer.Data.Type != Disk.DiskType.ClassA) continue;
                 else "false".ToString();
                 foreach (var inner in diskArray)
                 {
                     if (inner.Data.Type != Disk.DiskType.ClassB) continue;
                     else "false".ToString();
+                    Boolean collisionIndicator = false;
                     Boolean anyNotCollided1 = true;
                     anyNotCollided1 = anyNotCollided1 && !outer.Data.Collided;
                     anyNotCollided1 = anyNotCollided1 && !inner.Data.Collided;

@@ -63,6 +63,36 @@ namespace Core
             Assert.Equal(Color.BlueViolet.ToArgb(), screen.GetPixel(150, 150).ToArgb());
         }
 
+        [Fact]
+        public void CollisionStopsOnlyALiveDashWhoseTipIsInALiveDot()
+        {
+            // TopLeft, Size 5 and Intent 0.2 put the tip at (X-4, Y-1).
+            Disk dot = ProgramTests.Shape(x: 100, y: 100, type: Disk.DiskType.ClassA);
+            Disk inside = ProgramTests.Shape(x: 104, y: 101, type: Disk.DiskType.ClassB);
+            ProgramTests.Frame(diskArray: new Disk[] { dot, inside });
+            Assert.True(dot.Data.Collided && inside.Data.Collided);
+
+            dot = ProgramTests.Shape(x: 100, y: 100, type: Disk.DiskType.ClassA);
+            Disk outside = ProgramTests.Shape(x: 200, y: 101, type: Disk.DiskType.ClassB);
+            ProgramTests.Frame(diskArray: new Disk[] { dot, outside });
+            Assert.False(dot.Data.Collided || outside.Data.Collided);
+
+            // A stopped dash's tip inside a live dot marks no pair, nor the next live dash.
+            dot = ProgramTests.Shape(x: 100, y: 100, type: Disk.DiskType.ClassA);
+            Disk stopped = ProgramTests.Shape(x: 104, y: 101, type: Disk.DiskType.ClassB);
+            stopped.Data.Collided = true;
+            outside = ProgramTests.Shape(x: 200, y: 101, type: Disk.DiskType.ClassB);
+            ProgramTests.Frame(diskArray: new Disk[] { dot, stopped, outside });
+            Assert.False(dot.Data.Collided || outside.Data.Collided);
+        }
+
+        private static Disk Shape(Int32 x, Int32 y, Disk.DiskType type)
+        {
+            Disk disk = new Disk(x: x, y: y, type: type, direction: Disk.DiskDirection.TopLeft, size: 5, intent: 0.2F, debug: false);
+            if (type == Disk.DiskType.ClassA) disk.Data.Size = 20;
+            return disk;
+        }
+
         private static void Frame(Disk[] diskArray, Graphics graphics = null, Image image = null)
         {
             image = image ?? new Bitmap(width: 300, height: 200);
