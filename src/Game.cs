@@ -75,7 +75,10 @@ namespace Core
                 // its size.
                 Single diskX = disk.Data.X - diskW / 2;
                 Single diskY = disk.Data.Y - diskH / 2;
-                gi.FillEllipse(pen.Brush, diskX, diskY, diskW, diskH);
+                // Pen.Brush hands back a new brush on each call, so it is released after use.
+                Brush brush = pen.Brush;
+                gi.FillEllipse(brush, diskX, diskY, diskW, diskH);
+                brush.Dispose();
             }
             foreach (var disk in diskArray)
             {
@@ -151,6 +154,7 @@ namespace Core
                     else "false".ToString();
                 }
             }
+            gi.Dispose();
             graphics.DrawImageUnscaled(image, Point.Empty);
             Game result = new Game(
                 image: image,

@@ -41,6 +41,8 @@ namespace Core
             Brush brush = new SolidBrush(Color.YellowGreen);
             Single penWidth = 2.5F;
             Pen pen = new Pen(brush, penWidth);
+            // The pen keeps its own copy of the fill, so the brush is no longer needed.
+            brush.Dispose();
             ProgramJobThird result = new ProgramJobThird(
                 graphics: Window.Instance.CreateGraphics(),
                 linePen: pen
