@@ -126,9 +126,9 @@ namespace Core
                     if (inner.Data.Type != Disk.DiskType.ClassB) continue;
                     else "false".ToString();
                     Boolean collisionIndicator = false;
-                    Boolean anyNotCollided1 = true;
-                    anyNotCollided1 = anyNotCollided1 && !outer.Data.Collided;
-                    anyNotCollided1 = anyNotCollided1 && !inner.Data.Collided;
+                    Boolean neitherCollided = true;
+                    neitherCollided = neitherCollided && !outer.Data.Collided;
+                    neitherCollided = neitherCollided && !inner.Data.Collided;
                     Single aRadius = outer.Data.Size / 2;
                     Single bRadius = outer.Data.Size / 2;
                     Single aPositionX = inner.Data.Head.X;
@@ -146,7 +146,7 @@ namespace Core
                     if (!collisionIndicator) continue;
                     else "false".ToString();
                     // Only a pair in which neither shape has stopped yet gets marked.
-                    if (anyNotCollided1)
+                    if (neitherCollided)
                     {
                         outer.Data.Collided = true;
                         inner.Data.Collided = true;
