@@ -146,8 +146,7 @@ namespace Core
                 rectangle: rectangle,
                 count: count
             ));
-            Disk[] result = list.ToArray();
-            array = result;
+            array = list.ToArray();
             return array;
         }
         /// <summary>

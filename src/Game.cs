@@ -156,11 +156,10 @@ namespace Core
             }
             gi.Dispose();
             graphics.DrawImageUnscaled(image, Point.Empty);
-            Game result = new Game(
+            game = new Game(
                 image: image,
                 debug: isDebug
             );
-            game = result;
             return game;
         }
     }

@@ -48,8 +48,7 @@ namespace Core
         internal static Program MakeProgramDefault()
         {
             Program program = null;
-            Program result = new Program();
-            program = result;
+            program = new Program();
             return program;
         }
     }

@@ -53,11 +53,10 @@ namespace Core
         internal static ProgramJob ProgramJobFour(ProgramJob job)
         {
             // The image size is fixed at the client size when the window is shown.
-            Bitmap bitmap = new Bitmap(
+            Image image = new Bitmap(
                 width: Window.Instance.ClientRectangle.Width,
                 height: Window.Instance.ClientRectangle.Height
             );
-            Image image = bitmap;
             // Ten shapes are placed once and reused by every paint.
             Disk[] diskArray = Disk.Runtime_DiskDefaultSet(
                 rectangle: Window.Instance.DisplayRectangle,
@@ -120,13 +119,11 @@ namespace Core
         internal static ProgramJob ProgramJobDefault()
         {
             ProgramJob job = default(ProgramJob);
-            ProgramJob work = default(ProgramJob);
-            work.Program = Program.MakeProgramDefault();
-            work = ProgramJob.ProgramJobOne(work);
+            job.Program = Program.MakeProgramDefault();
+            job = ProgramJob.ProgramJobOne(job);
             // The copy returned after Run carries no Third or Fourth. Those live only in the
             // copies made in OnShown.
-            work = ProgramJob.ProgramJobTwo(work);
-            job = work;
+            job = ProgramJob.ProgramJobTwo(job);
             return job;
         }
     }
